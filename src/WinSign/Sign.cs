@@ -116,7 +116,7 @@ namespace WinSign
         /// <param name="e"></param>
         private void worker_RunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e)
         {
-            this.BackgroundImage = (e.Result as Bitmap);
+            this.BackgroundImage = this.newimg = (e.Result as Bitmap);
             this.Refresh();
         }
 
