@@ -28,6 +28,6 @@ internal static class ValueExchange
     }
     public static void ClearAll(System.Array a)
     {
-        ClearRange(a, 0, a.GetLength(0));
+        ClearRange(a, 0, a.Length);
     }
 }
