@@ -106,7 +106,7 @@ namespace WinSign
         /// <param name="e"></param>
         private void worker_RunWorkerCompleted(Object sender, DoWorkEventArgs e)
         {
-            e.Result = this.drawimg();
+            e.Result = this.drawimg((string[])e.Argument);
         }
 
         /// <summary>
@@ -116,6 +116,9 @@ namespace WinSign
         /// <param name="e"></param>
         private void worker_RunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e)
         {
+            //drop a render that ClearSignature has cleared
+            if (this.xvalue == string.Empty)
+                return;
             this.BackgroundImage = this.newimg = (e.Result as Bitmap);
             this.Refresh();
         }
@@ -189,7 +192,7 @@ namespace WinSign
         private void runworker()
         {
             if (!this.worker.IsBusy)
-                this.worker.RunWorkerAsync();
+                this.worker.RunWorkerAsync(new string[] { this.xvalue, this.yvalue });
         }
 
         /// <summary>
@@ -238,8 +241,9 @@ namespace WinSign
         /// <summary>
         /// Draw image based on x and y values
         /// </summary>
+        /// <param name="values">x and y values, read on the UI thread</param>
         /// <returns></returns>
-        private Bitmap drawimg()
+        private Bitmap drawimg(string[] values)
         {
             //create a image object
             Bitmap myimg = new Bitmap(this.Width, this.Height);
@@ -247,14 +251,17 @@ namespace WinSign
             Graphics gxImage = Graphics.FromImage(myimg);
             //smoothing mode
             gxImage.SmoothingMode = SmoothingMode.Default;
+            //draw the signature over the background image
+            if (this.backimg != null)
+                gxImage.DrawImage(this.backimg, 0, 0, this.backimg.Width, this.backimg.Height);
             //glow value during paint
             Pen glowPen = new Pen(Color.LightBlue, 8);
             //solid pen 
             Pen solidPen = new Pen(this.pencolor, this.penwidth);
             //fix point x
-            string x_value = this.xvalue;
+            string x_value = values[0];
             //fix point y
-            string y_value = this.yvalue;
+            string y_value = values[1];
             string[] y_strokes = y_value.Split(new char[] { '#' });
             int stroke = 0;
             //split the x value based on separator and split x and y position to points and draw
@@ -277,8 +284,10 @@ namespace WinSign
                 }
                 stroke++;
             }
-            //dispose graphics
+            //dispose graphics and pens
             gxImage.Dispose();
+            glowPen.Dispose();
+            solidPen.Dispose();
             //return image
             return myimg;
         }

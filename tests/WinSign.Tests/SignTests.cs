@@ -80,8 +80,9 @@ namespace WinSign.Tests
             using (Bitmap back = new Bitmap(10, 10))
             using (Pad pad = new Pad { BackgroundImageBitmap = back })
             {
+                back.SetPixel(5, 5, Color.Green);
                 pad.Stroke(false, 20, 100, 200, 300, 350);
-                pad.Rendered();
+                Assert.Equal(Color.Green.ToArgb(), pad.Rendered().GetPixel(5, 5).ToArgb());
                 Assert.True(pad.IsValid);
                 pad.ClearSignature();
                 Assert.False(pad.IsValid);
