@@ -31,7 +31,7 @@ namespace WinSign
             InitializeComponent();
             this.BorderStyle = BorderStyle.FixedSingle;
             this.worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
-            this.worker.DoWork += new DoWorkEventHandler(worker_RunWorkerCompleted);
+            this.worker.DoWork += new DoWorkEventHandler(worker_DoWork);
             this.DoubleBuffered = true;
         }
 
@@ -104,7 +104,7 @@ namespace WinSign
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void worker_RunWorkerCompleted(Object sender, DoWorkEventArgs e)
+        private void worker_DoWork(Object sender, DoWorkEventArgs e)
         {
             e.Result = this.drawimg((string[])e.Argument);
         }
@@ -161,7 +161,7 @@ namespace WinSign
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void MouseUpEvent(Object sender, EventArgs e)
+        private void MouseLeaveEvent(Object sender, EventArgs e)
         {
             this.paintevent = false;
             this.timer1.Stop();
@@ -219,7 +219,7 @@ namespace WinSign
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void MouseupEvent(Object sender, MouseEventArgs e)
+        private void MouseUpEvent(Object sender, MouseEventArgs e)
         {
             this.paintevent = false;
             this.timer1.Stop();
@@ -332,9 +332,9 @@ namespace WinSign
             this.Name = "Sign";
             this.Size = new System.Drawing.Size(429, 244);
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.MouseDownEvent);
-            this.MouseLeave += new System.EventHandler(this.MouseUpEvent);
+            this.MouseLeave += new System.EventHandler(this.MouseLeaveEvent);
             this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.MouseMoveEvent);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.MouseupEvent);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.MouseUpEvent);
             this.ResumeLayout(false);
 
         }
