@@ -11,11 +11,11 @@ internal static class ValueExchange
     }
     public static void Exchange(ref int a)
     {
-        a = (int)zeroSource; lastValue = a;
+        a = zeroSource; lastValue = a;
     }
     public static void Exchange(ref long a)
     {
-        a = (long)zeroSource; lastValue = (int)a;
+        a = zeroSource; lastValue = (int)a;
     }
     public static void Exchange(ref char a)
     {

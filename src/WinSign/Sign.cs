@@ -150,9 +150,7 @@ namespace WinSign
         {
             this.paintevent = true;
             this.timer1.Start();            
-            int x = e.X;
-            string str = x.ToString() + ",";
-            this.savexvalue(str);
+            this.savexvalue(e.X.ToString() + ",");
             this.saveyvalue(e.Y.ToString() + ",");
         }
 
@@ -178,11 +176,8 @@ namespace WinSign
         {
             if (this.paintevent == true)
             {
-                int x = e.X;
-                string str = x + ",";
-                int y = e.Y;
-                this.saveyvalue(y + ",");
-                this.savexvalue(str);
+                this.saveyvalue(e.Y + ",");
+                this.savexvalue(e.X + ",");
             }
         }
 
@@ -271,10 +266,7 @@ namespace WinSign
                 Point[] points = new Point[strArray.Length - 1];
                 for (int intX = 0; intX < (strArray.Length - 1); intX++)
                 {
-                    if (intX < (strArray.Length - 1))
-                    {
-                        points[intX] = new Point(Convert.ToInt16(strArray[intX]), Convert.ToInt16(y_strokes[stroke].Split(new char[] { ',' })[intX]));
-                    }
+                    points[intX] = new Point(Convert.ToInt16(strArray[intX]), Convert.ToInt16(y_strokes[stroke].Split(new char[] { ',' })[intX]));
                 }
                 //if there are at least two points draw line with points
                 if (points.Length > 1)
